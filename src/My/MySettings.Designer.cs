@@ -1,0 +1,40 @@
+namespace WindowsApplication1.My {
+    
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "9.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+    internal sealed class MySettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static bool addedHandler;
+        
+        private static MySettings defaultInstance = ((MySettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new MySettings())));
+        
+        private static object addedHandlerLockObject = new object();
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public MySettings() {
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        private static void AutoSaveSettings(global::System.Object sender, global::System.EventArgs e) {
+            if (global::WindowsApplication1.My.MyProject.Application.SaveMySettingsOnExit) {
+                global::WindowsApplication1.My.MySettingsProperty.Settings.Save();
+            }
+        }
+        
+        public static MySettings Default {
+            get {
+                if (!addedHandler) {
+                    lock (addedHandlerLockObject) {
+                        if (!addedHandler) {
+                            global::WindowsApplication1.My.MyProject.Application.Shutdown += new global::Microsoft.VisualBasic.ApplicationServices.ShutdownEventHandler(AutoSaveSettings);
+                            addedHandler = true;
+                        }
+                    }
+                }
+                return defaultInstance;
+            }
+        }
+    }
+}
