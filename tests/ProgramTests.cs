@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+using WindowsApplication1;
+
+// Runs the program through its entry point once for all tests: its listener stays on port 8887.
+public sealed class ProgramFixture : IDisposable {
+    private readonly Thread program;
+    private readonly TcpClient client = new TcpClient();
+    internal allmounts Form;
+
+    public ProgramFixture() {
+        program = new Thread(() => WindowsApplication1.My.MyApplication.Main(new string[0]));
+        program.SetApartmentState(ApartmentState.STA);
+        program.Start();
+        Until(() => {
+            try { client.Connect("127.0.0.1", 8887); } catch (SocketException) { }
+            return client.Connected;
+        });
+        Until(() => WindowsApplication1.My.MyProject.Application.OpenForms.Count > 0);
+        Form = (allmounts)WindowsApplication1.My.MyProject.Application.OpenForms[0];
+        Until(() => Form.Visible);
+    }
+
+    public static void Until(Func<bool> done) {
+        var clock = Stopwatch.StartNew();
+        while (!done()) {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(20), "timed out");
+            Thread.Sleep(100);
+        }
+    }
+
+    public void Send(string command) {
+        byte[] bytes = Encoding.ASCII.GetBytes(command);
+        client.GetStream().Write(bytes, 0, bytes.Length);
+    }
+
+    public float[] Positions() {
+        return (float[])Form.Invoke(new Func<float[]>(() => {
+            float v = 0, r = 0, h = 0;
+            Form.GetVDel(ref v);
+            Form.GetRdel(ref r);
+            Form.GetHDel(ref h);
+            return new[] { v, r, h };
+        }));
+    }
+
+    public void Dispose() {
+        Form.Invoke(new Action(Form.Close));
+        Assert.True(program.Join(TimeSpan.FromSeconds(20)), "closing the window did not end the program");
+        client.Close();
+    }
+}
+
+[CollectionDefinition("program")]
+public class ProgramCollection : ICollectionFixture<ProgramFixture> {
+}
+
+[Collection("program")]
+public class ProgramTests {
+    private readonly ProgramFixture program;
+
+    public ProgramTests(ProgramFixture program) {
+        this.program = program;
+    }
+
+    [Fact]
+    public void StartOpensTheFormWithItsThreeStartedMotors() {
+        Assert.Equal(3, program.Form.Controls.Count);
+        Assert.Contains("90826173", program.Form.AxMG17Motor1.Text);
+        Assert.Contains("90826172", program.Form.AxMG17Motor2.Text);
+        Assert.Contains("45824327", program.Form.AxMG17Motor3.Text);
+    }
+
+    [Theory]
+    [InlineData("MOVEVERT 12.5$", 0, 12.5f)]
+    [InlineData("MOVEROT 45$", 1, 45f)]
+    [InlineData("MOVEHOR -3.25$", 2, -3.25f)]
+    public void MoveCommandMovesOnlyItsOwnMotor(string command, int motor, float position) {
+        float[] expected = program.Positions();
+        expected[motor] = position;
+        program.Send(command);
+        ProgramFixture.Until(() => program.Positions()[motor] == position);
+        Assert.Equal(expected, program.Positions());
+    }
+
+    [Fact]
+    public void BadCommandsMoveNothing() {
+        float[] before = program.Positions();
+        foreach (string command in new[] { "MOVEHOR abc$", "MOVEVERT NaN$", "MOVEVERT$", "MOVEVERT 99" }) {
+            program.Send(command);
+            Thread.Sleep(1500);
+            Assert.Equal(before, program.Positions());
+        }
+        float next = before[0] + 1;
+        program.Send("MOVEVERT " + next + "$");
+        ProgramFixture.Until(() => program.Positions()[0] == next);
+    }
+}
