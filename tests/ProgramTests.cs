@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 using WindowsApplication1;
 
 // Runs the program through its entry point once for all tests: its listener stays on port 8887.
@@ -48,10 +52,20 @@ public sealed class ProgramFixture : IDisposable {
         }));
     }
 
-    public void Dispose() {
+    public bool CloseAndWait() {
         Form.Invoke(new Action(Form.Close));
-        Assert.True(program.Join(TimeSpan.FromSeconds(20)), "closing the window did not end the program");
+        return program.Join(TimeSpan.FromSeconds(20));
+    }
+
+    public void Dispose() {
         client.Close();
+    }
+}
+
+// The program starts once, so its tests run in the order they are declared: closing it comes last.
+public class DeclarationOrderer : ITestCaseOrderer {
+    public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase {
+        return testCases.OrderBy(test => test.TestMethod.Method.ToRuntimeMethod().MetadataToken);
     }
 }
 
@@ -60,6 +74,7 @@ public class ProgramCollection : ICollectionFixture<ProgramFixture> {
 }
 
 [Collection("program")]
+[TestCaseOrderer("DeclarationOrderer", "Program.Tests")]
 public class ProgramTests {
     private readonly ProgramFixture program;
 
@@ -98,5 +113,10 @@ public class ProgramTests {
         float next = before[0] + 1;
         program.Send("MOVEVERT " + next + "$");
         ProgramFixture.Until(() => program.Positions()[0] == next);
+    }
+
+    [Fact]
+    public void ClosingTheWindowEndsTheProgram() {
+        Assert.True(program.CloseAndWait());
     }
 }
