@@ -13,7 +13,7 @@ using WindowsApplication1;
 // Runs the program through its entry point once for all tests: its listener stays on port 8887.
 public sealed class ProgramFixture : IDisposable {
     private readonly Thread program;
-    private readonly TcpClient client = new TcpClient();
+    private TcpClient client;
     internal allmounts Form;
 
     public ProgramFixture() {
@@ -21,8 +21,8 @@ public sealed class ProgramFixture : IDisposable {
         program.SetApartmentState(ApartmentState.STA);
         program.Start();
         Until(() => {
-            try { client.Connect("127.0.0.1", 8887); } catch (SocketException) { }
-            return client.Connected;
+            try { client = new TcpClient("127.0.0.1", 8887); } catch (SocketException) { }
+            return client != null;
         });
         Until(() => WindowsApplication1.My.MyProject.Application.OpenForms.Count > 0);
         Form = (allmounts)WindowsApplication1.My.MyProject.Application.OpenForms[0];
