@@ -10,6 +10,7 @@ namespace WindowsApplication1 {
         private static System.Timers.Timer SocketTimer;
         private static System.Net.Sockets.TcpListener serverSocket;
         private static System.Net.Sockets.TcpClient clientSocket;
+        private static string received = "";
 
         public delegate void MoveVert(float pos);
         public MoveVert MoveVDel;
@@ -53,10 +54,10 @@ namespace WindowsApplication1 {
             localHost = System.Net.IPAddress.Parse("127.0.0.1");
             serverSocket = new System.Net.Sockets.TcpListener(localHost, port);
             serverSocket.Start();
-            clientSocket = serverSocket.AcceptTcpClient();
              
             SocketTimer = new System.Timers.Timer(500);
             SocketTimer.Interval = 500;
+            SocketTimer.AutoReset = false;
             SocketTimer.Enabled = true;
             SocketTimer.Start();
             SocketTimer.Elapsed += SocketTimedEvent;
@@ -95,39 +96,43 @@ namespace WindowsApplication1 {
 
         public void SocketTimedEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
             float moveTo = 20;
-            if (clientSocket.Available > 3) {
+            if (clientSocket == null && serverSocket.Pending()) {
+                clientSocket = serverSocket.AcceptTcpClient();
+            }
+            if (clientSocket != null && clientSocket.Available > 0) {
                 string message;
                 System.Net.Sockets.NetworkStream messageRead = clientSocket.GetStream();
                 Byte[] messageCharacters = new Byte[10025];
-                messageRead.Read(messageCharacters, 0, messageCharacters.Length);
-                message = System.Text.Encoding.ASCII.GetString(messageCharacters);
-                int end = message.IndexOf("$");
-                if (end < 0) {
-                    return;
-                }
-                message = message.Substring(0, end);
+                int count = messageRead.Read(messageCharacters, 0, messageCharacters.Length);
+                received += System.Text.Encoding.ASCII.GetString(messageCharacters, 0, count);
+                int end;
+                while ((end = received.IndexOf("$")) >= 0) {
+                    message = received.Substring(0, end);
+                    received = received.Substring(end + 1);
 
-                string[] a;
-                string[] b;
-                string[] c;
-                float pos;
-                if (message.Contains("MOVEVERT")) {
-                    a = message.Split(' ');
-                    if (TryGetPosition(a, out moveTo)) {
-                        Invoke(MoveVDel,moveTo);
-                    }
-                } else if (message.Contains("MOVEHOR")) {
-                    b = message.Split(' ');
-                    if (TryGetPosition(b, out pos)) {
-                        Invoke(MoveHDel,pos);
-                    }
-                } else if (message.Contains("MOVEROT")) {
-                    c = message.Split(' ');
-                    if (TryGetPosition(c, out pos)) {
-                        Invoke(MoveRDel,pos);
+                    string[] a;
+                    string[] b;
+                    string[] c;
+                    float pos;
+                    if (message.Contains("MOVEVERT")) {
+                        a = message.Split(' ');
+                        if (TryGetPosition(a, out moveTo)) {
+                            Invoke(MoveVDel,moveTo);
+                        }
+                    } else if (message.Contains("MOVEHOR")) {
+                        b = message.Split(' ');
+                        if (TryGetPosition(b, out pos)) {
+                            Invoke(MoveHDel,pos);
+                        }
+                    } else if (message.Contains("MOVEROT")) {
+                        c = message.Split(' ');
+                        if (TryGetPosition(c, out pos)) {
+                            Invoke(MoveRDel,pos);
+                        }
                     }
                 }
             }
+            SocketTimer.Start();
         }
 
         private static bool TryGetPosition(string[] parts, out float pos) {
@@ -143,6 +148,13 @@ namespace WindowsApplication1 {
             try {
                 if (disposing && components != null) {
                     components.Dispose();
+                }
+                if (disposing) {
+                    SocketTimer.Dispose();
+                    serverSocket.Stop();
+                    if (clientSocket != null) {
+                        clientSocket.Close();
+                    }
                 }
             } finally {
                 base.Dispose(disposing);

@@ -103,9 +103,21 @@ public class ProgramTests {
     }
 
     [Fact]
+    public void CommandsSplitOrJoinedInTheStreamAreEachCarriedOut() {
+        float[] before = program.Positions();
+        program.Send("MOVEVERT 2");
+        Thread.Sleep(1500);
+        Assert.Equal(before, program.Positions());
+        program.Send(".5$");
+        ProgramFixture.Until(() => program.Positions()[0] == 2.5f);
+        program.Send("MOVEROT 7$MOVEHOR 8$");
+        ProgramFixture.Until(() => program.Positions().SequenceEqual(new[] { 2.5f, 7f, 8f }));
+    }
+
+    [Fact]
     public void BadCommandsMoveNothing() {
         float[] before = program.Positions();
-        foreach (string command in new[] { "MOVEHOR abc$", "MOVEVERT NaN$", "MOVEVERT$", "MOVEVERT 99" }) {
+        foreach (string command in new[] { "MOVEHOR abc$", "MOVEVERT NaN$", "MOVEVERT$" }) {
             program.Send(command);
             Thread.Sleep(1500);
             Assert.Equal(before, program.Positions());
