@@ -15,19 +15,19 @@ namespace WindowsApplication1 {
         public delegate void MoveVert(float pos);
         public MoveVert MoveVDel;
 
-        public delegate void GetVert(ref float pso);
+        public delegate void GetVert(ref float pos);
         public GetVert GetVDel;
 
         public delegate void MoveRot(float pos);
         public MoveRot MoveRDel;
 
-        public delegate void GetRot(ref float pso);
-        public GetRot GetRdel;
+        public delegate void GetRot(ref float pos);
+        public GetRot GetRDel;
 
         public delegate void MoveHor(float pos);
         public MoveHor MoveHDel;
 
-        public delegate void GetHor(ref float pso);
+        public delegate void GetHor(ref float pos);
         public GetHor GetHDel;
 
         public allmounts() {
@@ -37,7 +37,7 @@ namespace WindowsApplication1 {
             MoveVDel = new MoveVert(MoveVertMethod);
             GetVDel = new GetVert(GetVertMethod);
             MoveRDel = new MoveRot(MoveRotMethod);
-            GetRdel = new GetRot(GetRotMethod);
+            GetRDel = new GetRot(GetRotMethod);
             MoveHDel = new MoveHor(MoveHorMethod);
             GetHDel = new GetHor(GetHorMethod);
 

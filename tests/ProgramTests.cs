@@ -46,7 +46,7 @@ public sealed class ProgramFixture : IDisposable {
         return (float[])Form.Invoke(new Func<float[]>(() => {
             float v = 0, r = 0, h = 0;
             Form.GetVDel(ref v);
-            Form.GetRdel(ref r);
+            Form.GetRDel(ref r);
             Form.GetHDel(ref h);
             return new[] { v, r, h };
         }));
