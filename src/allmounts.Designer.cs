@@ -95,7 +95,6 @@ namespace WindowsApplication1 {
         }
 
         public void SocketTimedEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
-            float moveTo = 20;
             if (clientSocket == null && serverSocket.Pending()) {
                 clientSocket = serverSocket.AcceptTcpClient();
             }
@@ -110,23 +109,17 @@ namespace WindowsApplication1 {
                     message = received.Substring(0, end);
                     received = received.Substring(end + 1);
 
-                    string[] a;
-                    string[] b;
-                    string[] c;
                     float pos;
                     if (message.Contains("MOVEVERT")) {
-                        a = message.Split(' ');
-                        if (TryGetPosition(a, out moveTo)) {
-                            Invoke(MoveVDel,moveTo);
+                        if (TryGetPosition(message.Split(' '), out pos)) {
+                            Invoke(MoveVDel,pos);
                         }
                     } else if (message.Contains("MOVEHOR")) {
-                        b = message.Split(' ');
-                        if (TryGetPosition(b, out pos)) {
+                        if (TryGetPosition(message.Split(' '), out pos)) {
                             Invoke(MoveHDel,pos);
                         }
                     } else if (message.Contains("MOVEROT")) {
-                        c = message.Split(' ');
-                        if (TryGetPosition(c, out pos)) {
+                        if (TryGetPosition(message.Split(' '), out pos)) {
                             Invoke(MoveRDel,pos);
                         }
                     }
